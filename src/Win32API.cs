@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Runtime.InteropServices;
 
 namespace ZoomLens
 {
@@ -45,7 +46,12 @@ namespace ZoomLens
         /// <summary>
         /// Child window
         /// </summary>
-        WS_CHILDWINDOW = 0x40000000
+        WS_CHILDWINDOW = 0x40000000,
+
+        /// <summary>
+        /// Initially visible
+        /// </summary>
+        WS_VISIBLE = 0x10000000
     }
 
     /// <summary>
@@ -157,5 +163,68 @@ namespace ZoomLens
         /// The source bitmap has an alpha channel
         /// </summary>
         AC_SRC_ALPHA = 0x01
+    }
+
+    /// <summary>
+    /// A rectangle by its edges, as Windows' RECT
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
+    internal struct RECT
+    {
+        public int left, top, right, bottom;
+
+        public RECT(int left, int top, int right, int bottom)
+        {
+            this.left = left;
+            this.top = top;
+            this.right = right;
+            this.bottom = bottom;
+        }
+    }
+
+    /// <summary>
+    /// The magnifier control's 3x3 transform matrix (MAGTRANSFORM), row by row
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
+    internal struct Transformation
+    {
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 9)]
+        public float[] v;
+
+        /// <summary>
+        /// Scales both axes by the given magnification.
+        /// </summary>
+        public Transformation(float magnification)
+        {
+            v = new float[] { magnification, 0, 0, 0, magnification, 0, 0, 0, 1 };
+        }
+    }
+
+    /// <summary>
+    /// Native calls of user32.dll and the Magnification API
+    /// </summary>
+    internal static class NativeMethods
+    {
+        [DllImport("Magnification.dll")]
+        public static extern bool MagInitialize();
+
+        [DllImport("Magnification.dll")]
+        public static extern bool MagUninitialize();
+
+        [DllImport("Magnification.dll")]
+        public static extern bool MagSetWindowTransform(IntPtr hwnd, ref Transformation pTransform);
+
+        [DllImport("Magnification.dll")]
+        public static extern bool MagSetWindowSource(IntPtr hwnd, RECT rect);
+
+        [DllImport("Magnification.dll")]
+        public static extern bool MagSetWindowFilterList(IntPtr hwnd, FilterMode dwFilterMode, int count, IntPtr[] pHWND);
+
+        [DllImport("user32.dll", CharSet = CharSet.Auto)]
+        public static extern IntPtr CreateWindowEx(int dwExStyle, string lpClassName, string lpWindowName, int dwStyle,
+            int x, int y, int nWidth, int nHeight, IntPtr hWndParent, IntPtr hMenu, IntPtr hInstance, IntPtr lpParam);
+
+        [DllImport("user32.dll")]
+        public static extern bool InvalidateRect(IntPtr hWnd, IntPtr lpRect, bool bErase);
     }
 }
