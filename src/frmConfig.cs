@@ -24,6 +24,8 @@ namespace ZoomLens
 
         /// <summary>
         /// Set once the controls show Program's values, so that loading them writes nothing back.
+        /// They load when the window is shown: frmMagnifier creates it in a static field, which
+        /// may come before Main has read the settings.
         /// </summary>
         private bool loaded;
 
