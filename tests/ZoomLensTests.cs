@@ -83,7 +83,7 @@ namespace ZoomLens.Tests
                 program.Kill();
             }
             foreach (var step in steps)
-                Assert.Contains(step.Text, output.ToString());
+                Assert.True(written(step.Text), "no stand-in line holds " + step.Text);
         }
 
         [Fact]
