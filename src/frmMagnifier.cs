@@ -106,13 +106,13 @@ namespace ZoomLens
             this.ShowInTaskbar = false;
             this.TopMost = true;
             this.TransparencyKey = System.Drawing.Color.Fuchsia;
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.frmMagnifier_Load);
             this.ResumeLayout(false);
 
         }
         #endregion
 
-        private void Form1_Load(object sender, EventArgs e)
+        private void frmMagnifier_Load(object sender, EventArgs e)
         {
             Opacity = 0.5;
             IntPtr hwnd = this.Handle;
