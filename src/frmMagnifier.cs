@@ -45,7 +45,7 @@ namespace ZoomLens
             //
             InitializeComponent();
             
-            Magnifier MyMag = new Magnifier(this);
+            new Magnifier(this);
 
             NotInCorner = true;
             MagnifierON = true;
@@ -124,8 +124,6 @@ namespace ZoomLens
 
         private void tmrUpdate_Tick(object sender, EventArgs e)
         {            
-            IntPtr hwnd = Handle;
-
             int MyX = Cursor.Position.X;
             int MyY = Cursor.Position.Y;
             // Nothing runs while the pointer is still, so show/hide, the slow-update count and
