@@ -201,9 +201,9 @@ namespace ZoomLens
             // e.g. 10 to 15 to 20 up to MyMax.
             if ((MyX == old_x) && (MyY == old_y))
             {
-                OP = (double)(Opacity * 100) + 5;
+                OP = Opacity * 100 + 5;
                 if(OP > MyMax)
-                    OP = (double)MyMax;
+                    OP = MyMax;
                 Opacity = OP / 100.0;
             }
             this.tmrUnFade.Enabled = true;
